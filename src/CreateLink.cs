@@ -22,9 +22,9 @@ namespace CreateCarNorteraDesktopLink
 				// An existing icon copy is deleted first so a stale file is always replaced.
 				if ( File.Exists( workingFolder + @"\car.nortera.ico" ) )
 					File.Delete( workingFolder + @"\car.nortera.ico" );
-				FileStream fs = new FileStream( workingFolder + @"\car.nortera.ico", FileMode.Create );
-				appIcon.Save( fs );
-				fs.Close();
+				using (FileStream fs = new FileStream( workingFolder + @"\car.nortera.ico", FileMode.Create )) {
+					appIcon.Save( fs );
+				}
 			} catch( Exception ex ) {
 				appIcon.Dispose();
 				MessageBox.Show("Fehler beim Erstellen des Icon-Files unter \"" +

@@ -11,12 +11,11 @@ namespace CreateCarNorteraDesktopLink
 		private static void Main()
 		{
 			//## Erzeuge ein Icon-File im USER-Folder
-			CreateLink cr = new CreateLink();
 			string workingFolder = Environment.GetFolderPath( Environment.SpecialFolder.ApplicationData );
 			// The icon is read from an embedded resource resolved relative to this type's
 			// namespace; if the resource name does not match, this throws before any try block and
 			// nothing is written.
-			Icon appIcon = new Icon(cr.GetType(), "car.nortera.ico");
+			Icon appIcon = new Icon(typeof(CreateLink), "car.nortera.ico");
 
 			try {
 				// An existing icon copy is deleted first so a stale file is always replaced.
